@@ -12,7 +12,7 @@ namespace MemeBotReborn
     {
         static void Main(string[] args)
         {
-            TelegramBotClient client = new TelegramBotClient("BOT_TOKEN");
+            TelegramBotClient client = new TelegramBotClient(new TelegramBotClientOptions(Environment.GetEnvironmentVariable("BOT_TOKEN"), Environment.GetEnvironmentVariable("BOT_API_URL")));
             client.StartReceiving(Update, Error);
             Console.WriteLine("Hello World!");
             Console.ReadLine();
@@ -32,17 +32,17 @@ namespace MemeBotReborn
             {
                 using (WebClient wc = new WebClient())
                 {
-                    wc.DownloadFile(@"https://memes.example/main/0.jpg", "0.jpg");
+                    wc.DownloadFile(Environment.GetEnvironmentVariable("MEME_URL") ?? @"https://memes.example/main/0.jpg", "0.jpg");
 
-                    await using(Stream stream = System.IO.File.OpenRead(Directory.GetCurrentDirectory() + @"\" + "0.jpg"))
+                    await using(Stream stream = System.IO.File.OpenRead(Directory.GetCurrentDirectory() + @"/" + "0.jpg"))
                     {
-                        await arg1.SendPhotoAsync(message.Chat.Id, new Telegram.Bot.Types.InputFiles.InputOnlineFile(stream));
+                        await arg1.SendPhoto(message.Chat.Id, new Telegram.Bot.Types.InputFileStream(stream));
                     }
                     
                 }
 
                 Console.WriteLine(message.Text + " " + message.Chat.Username);
-                await arg1.SendTextMessageAsync(message.Chat.Id, "Пошел ты нахер, козел");
+                await arg1.SendMessage(message.Chat.Id, "Пошел ты нахер, козел");
             }
             
         }
