@@ -36,7 +36,7 @@ namespace MemeBotReborn
 
                     await using(Stream stream = System.IO.File.OpenRead(Directory.GetCurrentDirectory() + @"/" + "0.jpg"))
                     {
-                        await arg1.SendPhoto(message.Chat.Id, new Telegram.Bot.Types.InputFileStream(stream));
+                        await arg1.SendPhoto(message.Chat.Id, new InputFileStream(stream));
                     }
                     
                 }
