@@ -19,14 +19,14 @@ namespace MemeBotReborn
         }
 
 
-        private static Task Error(ITelegramBotClient arg1, Exception arg2, CancellationToken arg3)
+        private static Task Error(ITelegramBotClient client, Exception exception, CancellationToken cancellationToken)
         {
             return Task.CompletedTask;
         }
 
-        private async static Task Update(ITelegramBotClient arg1, Update arg2, CancellationToken arg3)
+        private async static Task Update(ITelegramBotClient client, Update update, CancellationToken cancellationToken)
         {
-            Telegram.Bot.Types.Message message = arg2.Message;
+            Telegram.Bot.Types.Message message = update.Message;
 
             if(message?.Text != null)
             {
@@ -36,13 +36,13 @@ namespace MemeBotReborn
 
                     await using(Stream stream = System.IO.File.OpenRead(Directory.GetCurrentDirectory() + @"/" + "0.jpg"))
                     {
-                        await arg1.SendPhoto(message.Chat.Id, new InputFileStream(stream));
+                        await client.SendPhoto(message.Chat.Id, new InputFileStream(stream));
                     }
                     
                 }
 
                 Console.WriteLine(message.Text + " " + message.Chat.Username);
-                await arg1.SendMessage(message.Chat.Id, "Пошел ты нахер, козел");
+                await client.SendMessage(message.Chat.Id, "Пошел ты нахер, козел");
             }
             
         }
